@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class TitleSequence : MonoBehaviour
+{
+    public Animator title;
+    public Animator butt1;
+    public Animator butt2;
+    public Animator butt3;
+    bool buttonTimer;
+    float buttonTimer2 = 0.5f;
+    private void Start()
+    {
+        title.SetTrigger("Go");
+        // Starts the 0.5 second delay before the three buttons animate after the title.
+        buttonTimer = true;
+ 
+    }
+
+    private void Update()
+    {
+        if (buttonTimer)
+        {
+            if (buttonTimer2 <= 0)
+            {
+                // Once the delay has run out, buttonTimer stays true, so these triggers are set
+                // again every frame.
+                butt1.SetTrigger("Go");
+                butt2.SetTrigger("Go");
+                butt3.SetTrigger("Go");
+            }
+            else
+            {
+                buttonTimer2 -= Time.deltaTime;
+            }
+        }
+    }
+}
