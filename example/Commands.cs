@@ -76,6 +76,7 @@ public class Commands
                     Vector3 facing = target.position - spot;
                     facing.y = 0;
                     if (facing.magnitude > 0.01f) grog.rotation = Quaternion.LookRotation(facing);
+                    Engine.Step();
                     break;
                 case "button":
                     string method = w[^1], label = string.Join(" ", w[1..^1]);

@@ -76,8 +76,8 @@ public static class Scenes
             GameObject item = Object.Instantiate(itemPrefabs[i], new Vector3(-10.5f + 3 * i, 0.5f, -8), Quaternion.identity);
             item.name = itemPrefabs[i].name;
         }
-        Object.Instantiate(slimePrefab, new Vector3(12, 1, 20), Quaternion.identity).name = "Slime";
-        Object.Instantiate(slimePrefab, new Vector3(-12, 1, 20), Quaternion.identity).name = "Slime (1)";
+        Object.Instantiate(slimePrefab, new Vector3(10, 1, 30), Quaternion.identity).name = "Slime";
+        Object.Instantiate(slimePrefab, new Vector3(-10, 1, 30), Quaternion.identity).name = "Slime (1)";
 
         GameObject warp = Obj("SlimeySurvivalWarp", null, new Vector3(25, 1, 0));
         Box(warp, 4, true);

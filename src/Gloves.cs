@@ -13,9 +13,8 @@ public class Gloves : Item
 
         Renderer[] renderers = WeaponModel.GetComponentsInChildren<Renderer>();
 
-        // Color alpha is a 0 to 1 float here, so this compare is true for any valid color and
-        // texture2 is used.
-        if (color.a < 255)
+        // A translucent color uses texture2, as for the world model and the drop.
+        if (color.a < 1)
         {
             foreach (Renderer rend in renderers)
             {
