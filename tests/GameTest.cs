@@ -1,0 +1,32 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the example's scenes with the example's own typed commands.</summary>
+public abstract class GameTest
+{
+    readonly StringWriter output = new StringWriter();
+    readonly Commands game;
+
+    protected GameTest() { game = new Commands(output); }
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    protected string Run(params string[] lines)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string line in lines) game.Run(line);
+        return output.ToString().Substring(start);
+    }
+
+    protected void Overworld()
+    {
+        Engine.LoadScene("Overworld");
+        Run("wait 0.05");
+    }
+
+    protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    protected static Player Grog => Get<Player>("Grog");
+}
