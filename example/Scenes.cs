@@ -428,7 +428,7 @@ public static class Scenes
         itemPrefabs = new[]
         {
             Weapon<Sword1>("Sword", 1, 3, 0.6f, 0.2f, 3, 6, 0.5f, 0, 3.9f, 3, 3, 0.05f).gameObject,
-            Weapon<Gun1>("Gun", 1, 2, 0.4f, 0.1f, 12, 0.5f, 0.001f, 2, 1.4f, 12, 0.5f, 0.001f).gameObject,
+            Weapon<Gun1>("Gun", 1, 2, 0.4f, 0.3f, 12, 0.5f, 0.001f, 2, 1.4f, 12, 0.5f, 0.001f).gameObject,
             bow.gameObject,
             Weapon<Gloves>("Gloves", 2, 1, 0.4f, 0.15f, 2.2f, 0.5f, 0.001f, 1, 2, 2.42f, 5.5f, 0.001f).gameObject,
             Armour<Helmet>("Helmet", 3, 1, 0.05f, 0.1f, 0.05f, 5),

@@ -27,6 +27,13 @@ public abstract class GameTest
         Run("wait 0.05");
     }
 
+    /// <summary>Picks the weapon up into Inv0 and scrolls round to it.</summary>
+    protected void Equip(string weapon)
+    {
+        Run("goto " + weapon, "scroll 1", "scroll 1", "scroll 1", "scroll 1");
+        Assert.Equal(weapon, Grog.currentitem.itemType);
+    }
+
     protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     protected static Player Grog => Get<Player>("Grog");
 }
