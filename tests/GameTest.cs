@@ -6,12 +6,15 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Drives the example's scenes with the example's own typed commands.</summary>
-public abstract class GameTest
+public abstract class GameTest : System.IDisposable
 {
     readonly StringWriter output = new StringWriter();
     readonly Commands game;
 
     protected GameTest() { game = new Commands(output); }
+
+    /// <summary>An exception in a script is printed and the frame goes on, as in Unity: none may happen.</summary>
+    public void Dispose() { Assert.DoesNotContain("Exception", output.ToString()); }
 
     /// <summary>Runs the commands and returns what they printed.</summary>
     protected string Run(params string[] lines)

@@ -137,7 +137,6 @@ namespace UnityEngine
                 if (awoken && Engine.Live(gameObject) && gameObject.activeInHierarchy) Engine.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => isEnabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -216,7 +215,6 @@ namespace UnityEngine
         public Vector3 up => rotation * Vector3.up;
         public Transform root => parentTransform is null ? this : parentTransform.root;
         public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
         public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }

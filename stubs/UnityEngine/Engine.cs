@@ -257,7 +257,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.frameTime;
-        public static float time => (float)Engine.now;
     }
 
     public static class Input

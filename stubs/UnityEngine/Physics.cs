@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public Vector3 center, extents;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
-        public Vector3 size => extents * 2;
         public Vector3 min => center - extents;
         public Vector3 max => center + extents;
         public bool Intersects(Bounds b) =>
@@ -92,7 +91,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
     }
 
     public struct RaycastHit
@@ -182,8 +180,8 @@ namespace UnityEngine
                 }
                 else if (!(a.attachedRigidbody is null) || !(b.attachedRigidbody is null))
                 {
-                    a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-                    b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+                    a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject });
+                    b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject });
                 }
             }
             foreach ((Collider a, Collider b) in left)
