@@ -15,6 +15,7 @@ public class TitleAndSurvivalTests : GameTest
         Assert.Contains("scene: MainMenu", Run("button PlayButton OnClick", "wait 1", "show"));
         Assert.Contains("Go", Get<Animator>("Main Camera").triggers);
         Assert.Contains("scene: Overworld", Run("wait 1.1", "show"));
+        Assert.Equal("error: unknown command dance\n", Run("dance"));
     }
 
     [Fact]
