@@ -105,7 +105,7 @@ namespace UnityEngine
         public const float gravity = -9.81f;
         internal static HashSet<(Collider, Collider)> pairs = new HashSet<(Collider, Collider)>();
 
-        internal static IEnumerable<Collider> Active() =>
+        internal static List<Collider> Active() =>
             Engine.components.OfType<Collider>().Where(c => c.enabled && Engine.Live(c.gameObject) && c.gameObject.activeInHierarchy).ToList();
 
         static float Distance(Vector3 p, Bounds b)
@@ -157,7 +157,7 @@ namespace UnityEngine
                     rb.transform.position += rb.velocity * Time.deltaTime;
                 }
 
-            List<Collider> live = Active().ToList();
+            List<Collider> live = Active();
             HashSet<(Collider, Collider)> current = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
