@@ -526,7 +526,7 @@ public static class Scenes
         GameObject background = Obj("InventoryBackGround", menu, default, true);
         Label("HoverTitle", menu);
         Label("HoverItemStats", menu);
-        GameObject equip = Obj("EquipSlots", menu, default, true);
+        GameObject equip = Obj("EquipSlots", null, default, true);
         EquipSlots equipSlots = equip.AddComponent<EquipSlots>();
         slots = new InventorySlot[30];
         for (int i = 0; i < 30; i++) slots[i] = Slot("Inv" + i, background, fists, i < 4 ? "Weapon" : null);

@@ -63,6 +63,8 @@ public class ShopTests : GameTest
         Assert.Null(GameObject.Find("ShopMenu"));
         Assert.Same(swapped, shop.slots[5].hasItem ? shop.slots[5].currentItem : shop.slots[5].currentArmor);
         Assert.Equal("Come again!", Get<Text>("DialogueLine").text);
+        Assert.Equal("Fists", Grog.equippedItems[0].itemType);
+        Assert.Equal(shop.slots.Take(4).Select(s => s.currentItem), Grog.equippedItems);
         Run("click 0");
 
         OpenShop();
