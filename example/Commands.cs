@@ -56,15 +56,16 @@ public class Commands
                     Engine.mouse[button] = false;
                     break;
                 case "move":
+                    float horizontal = float.Parse(w[1]), vertical = float.Parse(w[2]);
                     for (int i = (int)Math.Round(float.Parse(w[3]) * 60); i > 0; i--)
                     {
-                        Engine.axes["Horizontal"] = float.Parse(w[1]);
-                        Engine.axes["Vertical"] = float.Parse(w[2]);
+                        Engine.axes["Horizontal"] = horizontal;
+                        Engine.axes["Vertical"] = vertical;
                         Engine.Step();
                     }
                     return;
                 case "goto":
-                    float distance = 1.5f;
+                    float distance;
                     if (w.Length > 2 && float.TryParse(w[^1], out distance)) rest = string.Join(" ", w[1..^1]);
                     else distance = 1.5f;
                     Transform target = Need(rest).transform, grog = Need("Grog").transform;

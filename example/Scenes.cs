@@ -261,11 +261,7 @@ public static class Scenes
     {
         GameObject slot = Obj(name, parent, default, true);
         slot.AddComponent<Slot>();
-        GameObject icon = Obj(name + "Icon", slot, default, true);
-        icon.AddComponent<Image>();
-        icon.AddComponent<CanvasGroup>();
-        icon.AddComponent<CanvasRenderer>();
-        InventorySlot s = icon.AddComponent<InventorySlot>();
+        InventorySlot s = Icon(slot).AddComponent<InventorySlot>();
         s.Empty = empty;
         s.equipSlot = equipType != null;
         s.equipType = equipType;
@@ -276,13 +272,19 @@ public static class Scenes
     {
         GameObject slot = Obj(name, parent, default, true);
         slot.AddComponent<ShopSlot>().shop = shop;
-        GameObject icon = Obj(name + "Icon", slot, default, true);
+        ShopInventorySlot s = Icon(slot).AddComponent<ShopInventorySlot>();
+        s.costText = price.gameObject;
+        return s;
+    }
+
+    /// <summary>The draggable icon inside a slot, with the image, canvas group and renderer the slot scripts use.</summary>
+    static GameObject Icon(GameObject slot)
+    {
+        GameObject icon = Obj(slot.name + "Icon", slot, default, true);
         icon.AddComponent<Image>();
         icon.AddComponent<CanvasGroup>();
         icon.AddComponent<CanvasRenderer>();
-        ShopInventorySlot s = icon.AddComponent<ShopInventorySlot>();
-        s.costText = price.gameObject;
-        return s;
+        return icon;
     }
 
     static GameObject Pickup(string name, int renderers)
