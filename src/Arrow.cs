@@ -20,8 +20,10 @@ public class Arrow : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Faces along velocity; zero velocity makes LookRotation warn and return identity.
-        transform.rotation = Quaternion.LookRotation(rb.velocity);
+        // Faces along velocity while flying; a stuck (kinematic) arrow reads no velocity and keeps
+        // the rotation it hit with.
+        if (!rb.isKinematic)
+            transform.rotation = Quaternion.LookRotation(rb.velocity);
         if (despawnTimer)
         {
             // Counts from 5 seconds after sticking, then removes the arrow.

@@ -61,7 +61,7 @@ public class InventorySlot : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
         // further on can overwrite these stats.
         if(hasItem){
         titleText.GetComponent<Text>().text = currentItem.itemName;
-        if(currentItem.itemType == "Gun")
+        if(currentItem.itemType == "Gun" || currentItem.itemType == "Bow")
         {
             statString = currentItem.Damage.ToString("0.00") + " Damage\n" + currentItem.attackSpeed.ToString("0.00") + " Attack Speed\n" + currentItem.attackRange.ToString("0.00") + " Range\n" + currentItem.knockback.ToString("0.00") + " Knockback\n";
         }

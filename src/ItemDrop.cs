@@ -44,9 +44,27 @@ public class ItemDrop : MonoBehaviour
             }
             else {
                 if(gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>() != null){
+                    // Gloves are multi-part here too.
+                    if(gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().itemType == "Gloves"){
+                        renderers = gameObject.GetComponent<generateItem>().TheItem.GetComponentsInChildren<Renderer>();
+                        foreach(Renderer item in renderers)
+                        {
+                            item.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().texture;
+                        }
+                    }
+                    else
                     gameObject.GetComponent<generateItem>().TheItem.GetComponent<Renderer>().material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().texture;
             }
                 else{
+                    // As are boots.
+                    if(gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().armorType == "Boots"){
+                        renderers = gameObject.GetComponent<generateItem>().TheItem.GetComponentsInChildren<Renderer>();
+                        foreach(Renderer item in renderers)
+                        {
+                            item.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().texture;
+                        }
+                    }
+                    else
                     gameObject.GetComponent<generateItem>().TheItem.GetComponent<Renderer>().material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().texture;
             }  
             }

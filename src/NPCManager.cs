@@ -33,13 +33,13 @@ public class NPCManager : MonoBehaviour
         // An offered quest takes precedence over a turn-in when choosing the marker.
         if(convo[ConvoNum].quest == true)
         {
-            exclaimation.SetActive(false);
-            question.SetActive(true);
+            exclaimation.SetActive(true);
+            question.SetActive(false);
         }
         else if(convo[ConvoNum].questTurnIn == true)
         {
-            exclaimation.SetActive(true);
-            question.SetActive(false);
+            exclaimation.SetActive(false);
+            question.SetActive(true);
         }
         else
         {

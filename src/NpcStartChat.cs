@@ -18,11 +18,10 @@ public class NpcStartChat : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
-            // Leaving any NPC zone disables dialogue, but only the NPC being left is cleared as
-            // current.
-            collision.GetComponentInParent<Player>().canDialogue = false;
+            // Only leaving the current NPC's zone disables dialogue and clears it as current.
             if (collision.GetComponentInParent<Player>().currentNPC == gameObject)
             {
+                collision.GetComponentInParent<Player>().canDialogue = false;
                 collision.GetComponentInParent<Player>().currentNPC = null;
             }
         }

@@ -176,8 +176,7 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds Regen / 100 every 0.01 s, which is about Regen per second, capped at the frame rate.
-    /// Health above MaxHealth is clamped back down.
+    /// Adds Regen per second, each frame's share of it. Health above MaxHealth is clamped back down.
     /// </summary>
     private IEnumerator HealthRegen()
     {
@@ -189,10 +188,10 @@ public class Player : MonoBehaviour
             }
             else
             {
-                currentHealth += (Regen / 100);
+                currentHealth += Regen * Time.deltaTime;
             }
 
-            yield return new WaitForSeconds(0.01f);
+            yield return null;
         }
     }
 
@@ -289,10 +288,11 @@ public class Player : MonoBehaviour
 					if (attackCurrentCooldown <= HitTimeCD && hasAttacked == false)
 					{
 						// Cleave is the sphere radius. A radius of 0 behaves as a ray and only the
-						// first result is used.
+						// nearest result is used; SphereCastAll returns hits in no set order.
 						hit = Physics.SphereCastAll(origin, currentitem.cleave, fwd, currentitem.attackRange, lm, QueryTriggerInteraction.Ignore);
 						if (currentitem.cleave == 0)
 						{
+							System.Array.Sort(hit, (a, b) => a.distance.CompareTo(b.distance));
 							if (hit.Length >= 1 && hit[0].transform.tag == "Enemy")
 							{
 								attack(hit[0].transform.gameObject, true);
@@ -333,6 +333,7 @@ public class Player : MonoBehaviour
 						hit = Physics.SphereCastAll(origin, currentitem.cleaveR, fwd, currentitem.attackRangeR, lm, QueryTriggerInteraction.Ignore);
 						if (currentitem.cleaveR == 0)
 						{
+							System.Array.Sort(hit, (a, b) => a.distance.CompareTo(b.distance));
 							if (hit.Length >= 1 && hit[0].transform.tag == "Enemy")
 							{
 								attack(hit[0].transform.gameObject, false);
@@ -406,12 +407,13 @@ public class Player : MonoBehaviour
         if (currentitem.itemType == "Bow")
 		{
 
-            if (!canAttack && leftAttack)
+            if (!canAttack)
             {
                 attackCurrentCooldown -= Time.deltaTime;
                 if (attackCurrentCooldown <= 0f)
                 {
                     canAttack = true;
+                    hasAttacked = false;
                 }
             }
             if (menu == false && inDialogue == false)
@@ -420,8 +422,8 @@ public class Player : MonoBehaviour
                 {
                     if (ProjSpawned)
                     {
-                        // magnitudeShot counts down from hitTime while charging. It is not
-                        // clamped, so holding past hitTime keeps it falling below zero.
+                        // magnitudeShot counts down from hitTime while charging. Holding past
+                        // hitTime takes it below zero; the charge fraction is capped at release.
                         magnitudeShot -= Time.deltaTime;
                     }
                     else
@@ -437,13 +439,12 @@ public class Player : MonoBehaviour
                     }
 
                 }
-                // Assumes a matching press spawned Proj. A release with no arrow spawned would
-                // dereference a null or old Proj.
-                if (Input.GetMouseButtonUp(0) && canAttack == true)
+                // Only a held arrow is fired; a release with none spawned does nothing.
+                if (Input.GetMouseButtonUp(0) && canAttack == true && ProjSpawned)
                 {
-                    // Turns the remaining time into a charge fraction. With hitTime 1 and a 0.4 s
-                    // hold, this gives (1 - 0.6) / 1 = 0.4, which scales both force and knockback.
-                    magnitudeShot = ((currentitem.hitTime - magnitudeShot) / currentitem.hitTime);
+                    // Turns the remaining time into a charge fraction of at most 1. With hitTime 1 and
+                    // a 0.4 s hold, this gives (1 - 0.6) / 1 = 0.4, which scales force and knockback.
+                    magnitudeShot = Mathf.Clamp((currentitem.hitTime - magnitudeShot) / currentitem.hitTime, 0, 1);
                     Proj.transform.parent = null;
                     Proj.GetComponent<Rigidbody>().useGravity = true;
                     Proj.GetComponent<Rigidbody>().AddForce(cam.transform.forward * currentitem.attackRange * magnitudeShot);
@@ -453,6 +454,8 @@ public class Player : MonoBehaviour
                     Proj.GetComponent<Arrow>().player = gameObject;
                     canAttack = false;
                     leftAttack = true;
+                    // The shot is this attack's hit, so a melee weapon scrolled to meanwhile lands none.
+                    hasAttacked = true;
                     ProjSpawned = false;
                     // The bow cooldown is not divided by attackSpeed, unlike melee.
                     attackCurrentCooldown = currentitem.attackTime;

@@ -14,8 +14,8 @@ public class QuestUIBar : MonoBehaviour
     {
         title.text = quest.title;
         description.text = quest.description;
-        // Needs exact equality, so overshooting falls through to the kill count text.
-        if (quest.goal.currentAmount == quest.goal.requiredAmount)
+        // Reached counts overshooting too, as IsReached does.
+        if (quest.goal.IsReached())
         {
             ToDo.text = "Speak to " + quest.questGiver + " to claim your reward.";
         }else if (quest.goal.goalType == GoalType.KillType)

@@ -94,7 +94,7 @@ public class ShopInventorySlot : MonoBehaviour, IBeginDragHandler, IEndDragHandl
                 costText.GetComponent<Text>().color = Color.green;
             }
 
-            if (currentItem.itemType == "Gun")
+            if (currentItem.itemType == "Gun" || currentItem.itemType == "Bow")
             {
                
                 statsString = currentItem.Damage.ToString("0.00") + " Damage\n" +

@@ -66,9 +66,9 @@ public class SlimeMovement : MonoBehaviour
             //rotate towards the player
             Vector3 relativePos = player.transform.position - transform.position;
             // Flattening the direction keeps the slime level. If it stands directly over the
-            // player, this becomes the zero vector.
+            // player, this becomes the zero vector and the slime keeps its rotation.
             relativePos.y = 0;
-            Quaternion rotation = Quaternion.LookRotation(relativePos);
+            Quaternion rotation = relativePos.magnitude == 0 ? transform.rotation : Quaternion.LookRotation(relativePos);
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * turnSpeed);
 
             //once the enemy is facing the player, move towards the player

@@ -64,6 +64,22 @@ public class Slot : MonoBehaviour, IDropHandler
                 }
             }
 
+            // Dragged out of an equip slot, the slot takes the target's contents back, so they must
+            // fit it too: armour slots take no item and only their own armour, a weapon slot no armour.
+            if (eventData.pointerDrag.GetComponent<InventorySlot>().equipSlot)
+            {
+                string type = eventData.pointerDrag.GetComponent<InventorySlot>().equipType;
+                if (type == "Weapon")
+                {
+                    if (GetComponentInChildren<InventorySlot>().hasArmor)
+                        return;
+                }
+                else if (GetComponentInChildren<InventorySlot>().hasItem)
+                    return;
+                else if (GetComponentInChildren<InventorySlot>().hasArmor && GetComponentInChildren<InventorySlot>().currentArmor.armorType != (type == "Chest" ? "Chestplate" : type == "Pants" ? "Leggings" : type))
+                    return;
+            }
+
             // The dragged slot's flags choose the branch: armour into item, armour into armour,
             // item into item, or item into armour.
             if (eventData.pointerDrag.GetComponent<InventorySlot>().hasArmor)

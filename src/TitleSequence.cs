@@ -22,11 +22,11 @@ public class TitleSequence : MonoBehaviour
         {
             if (buttonTimer2 <= 0)
             {
-                // Once the delay has run out, buttonTimer stays true, so these triggers are set
-                // again every frame.
+                // Once the delay has run out, the triggers are set once and the timer stops.
                 butt1.SetTrigger("Go");
                 butt2.SetTrigger("Go");
                 butt3.SetTrigger("Go");
+                buttonTimer = false;
             }
             else
             {

@@ -85,15 +85,16 @@ public class CombatTests : GameTest
     public void CleaveZeroHitsOnlyTheNearestWhileAWiderSweepHitsAllAndMultiHitRepeats()
     {
         Overworld();
-        Slime near = Get<Slime>("Slime"), far = Get<Slime>("Slime (1)");
+        Slime near = Get<Slime>("Slime (1)"), far = Get<Slime>("Slime");
         near.GetComponent<SlimeMovement>().enabled = far.GetComponent<SlimeMovement>().enabled = false;
         far.transform.position = near.transform.position - new Vector3(0, 0, 2);
-        Run("goto Slime 2.5", "click 0", "wait 0.5");
+        Grog.currentitem.attackRange = 4;
+        Run("goto Slime (1) 2.5", "click 0", "wait 0.5");
         Assert.Equal(9, near.currentHealth);
         Assert.Equal(10, far.currentHealth);
 
         Equip("Gun");
-        Run("goto Slime 2.5", "click 0", "wait 0.5");
+        Run("goto Slime (1) 2.5", "click 0", "wait 0.5");
         Assert.Equal(3, near.currentHealth);
         Assert.Equal(4, far.currentHealth);
     }
@@ -113,6 +114,8 @@ public class CombatTests : GameTest
         Overworld();
         Equip("Bow");
         Slime slime = Get<Slime>("Slime (1)");
+        // A right-click swing left unfinished by scrolling to the bow still runs out.
+        Run("scroll 1", "click 1", "scroll -1", "wait 1");
         Run("goto Slime (1) 6");
         Engine.mouse[0] = true;
         Run("wait 0.5");
@@ -135,10 +138,12 @@ public class CombatTests : GameTest
     {
         Overworld();
         Equip("Bow");
-        Run("look 0 -20", "hold 0 1", "wait 0.5");
+        Run("look 0 -20", "hold 0 2", "wait 0.5");
         GameObject arrow = GameObject.Find("Arrow(Clone)");
         Assert.False(arrow.GetComponent<BoxCollider>().enabled);
         Assert.True(arrow.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(arrow.transform.forward.y < -0.1f);
+        Assert.Equal(8, arrow.GetComponent<Arrow>().knockBack);
         Engine.mouse[0] = true;
         Run("wait 0.3");
         Assert.Single(Object.FindObjectsOfType<Arrow>());
@@ -147,6 +152,13 @@ public class CombatTests : GameTest
         Engine.mouse[0] = false;
         Run("wait 5");
         Assert.True(arrow == null);
+
+        // Scrolling to a melee weapon straight after a shot swings nothing until clicked.
+        Slime slime = Get<Slime>("Slime");
+        Run("hold 0 0.2", "scroll 1", "goto Slime 2.5", "look 0 20", "wait 1");
+        Assert.Equal(10, slime.currentHealth);
+        Run("click 0", "wait 0.5");
+        Assert.Equal(9, slime.currentHealth);
     }
 
     [Fact]

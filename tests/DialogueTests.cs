@@ -28,8 +28,8 @@ public class DialogueTests : GameTest
         Overworld();
         Run("goto Slimebert 2");
         Assert.Equal("Press 'e' to speak with Slimebert", Get<Text>("NpcPopup").text);
-        Assert.NotNull(GameObject.Find("Slimebert ?"));
-        Assert.Null(GameObject.Find("Slimebert !"));
+        Assert.NotNull(GameObject.Find("Slimebert !"));
+        Assert.Null(GameObject.Find("Slimebert ?"));
         Run("key e", "wait 0.1");
         Assert.Null(GameObject.Find("HealthBar"));
         Assert.Equal("Slimebert", Get<Text>("DialogueName").text);
@@ -64,7 +64,7 @@ public class DialogueTests : GameTest
         Assert.Equal("Farewell for now.", Line);
         Run("click 0", "wait 0.05");
         Assert.Equal(1, Get<NPCManager>("Slimebert").ConvoNum);
-        Assert.Null(GameObject.Find("Slimebert ?"));
+        Assert.Null(GameObject.Find("Slimebert !"));
 
         Kill("Slime");
         Kill("Slime (1)");
@@ -75,7 +75,7 @@ public class DialogueTests : GameTest
         Assert.Equal(3, hunt.goal.currentAmount);
         Assert.Equal(2, Get<NPCManager>("Slimebert").ConvoNum);
         Run("wait 0.05");
-        Assert.NotNull(GameObject.Find("Slimebert !"));
+        Assert.NotNull(GameObject.Find("Slimebert ?"));
 
         Run("key t");
         QuestUIBar[] bars = Object.FindObjectsOfType<QuestUIBar>();
@@ -111,7 +111,7 @@ public class DialogueTests : GameTest
         Run("button OptionsBox optionYes", "button QuestMenu Decline", "wait 1", "click 0", "wait 0.05");
         Assert.Empty(quests.activeQuests);
         Assert.Equal(0, Get<NPCManager>("Slimebert").ConvoNum);
-        Assert.NotNull(GameObject.Find("Slimebert ?"));
+        Assert.NotNull(GameObject.Find("Slimebert !"));
 
         ToTheOffer();
         Run("button OptionsBox optionYes", "button QuestMenu Accept", "wait 1", "click 0");

@@ -59,6 +59,14 @@ public class InventoryTests : GameTest
         Assert.Equal(gen.modifier.title + " Helmet", helmet.armorName);
         Assert.Equal(5 * gen.modifier.defenseAMP * 0.5f, helmet.defense);
         Assert.Equal((int)((int)(10 * gen.modifier.costAMP) * 0.5f), helmet.cost);
+
+        // Opaque gloves and boots, dropped, wear their material on every part.
+        foreach (GameObject prefab in new[] { prefabs[3], prefabs[7] })
+        {
+            gen.prefabs = new[] { prefab };
+            Get<ItemDrop>("Slime").spawnItem();
+            Assert.All(gen.TheItem.GetComponentsInChildren<Renderer>(), r => Assert.Equal(prefab.name, r.sharedMaterial.name));
+        }
     }
 
     [Fact]
@@ -115,6 +123,15 @@ public class InventoryTests : GameTest
         Run("drag Inv4 HelmetSlot");
         Assert.Equal("Helmet", Grog.equippedArmor[0].armorType);
         Assert.Equal(3, Grog.defense);
+
+        // Dragged out of an equip slot, it takes back only what fits it.
+        Run("drag Inv0 Inv5", "drag Inv0 Inv10", "drag HelmetSlot Inv10", "drag HelmetSlot Inv5");
+        Assert.Equal("Boots", Slot("Inv5").currentArmor.armorType);
+        Assert.Equal("Sword", Slot("Inv10").currentItem.itemType);
+        Assert.Equal("Helmet", Slot("HelmetSlot").currentArmor.armorType);
+        Run("drag HelmetSlot Inv11");
+        Assert.Equal("Helmet", Slot("Inv11").currentArmor.armorType);
+        Assert.Equal(0, Grog.defense);
     }
 
     [Fact]

@@ -80,7 +80,9 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        public bool isKinematic;
+        bool kinematic;
+        /// <summary>A kinematic body is moved by hand, not by physics, and reads no velocity.</summary>
+        public bool isKinematic { get => kinematic; set { kinematic = value; if (value) velocity = Vector3.zero; } }
         public bool freezeRotation;
         public float mass = 1;
 
@@ -118,7 +120,7 @@ namespace UnityEngine
         public static bool CheckSphere(Vector3 position, float radius, int layerMask) =>
             Active().Any(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Distance(position, c.bounds) <= radius);
 
-        /// <summary>Every collider on the mask that the swept sphere touches, nearest first.</summary>
+        /// <summary>Every collider on the mask that the swept sphere touches, in no set order (scene order here).</summary>
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
         {
             Vector3 d = direction.normalized;
@@ -143,7 +145,7 @@ namespace UnityEngine
                 }
                 if (near <= far) hits.Add(new RaycastHit { transform = c.transform, collider = c, distance = near });
             }
-            return hits.OrderBy(h => h.distance).ToArray();
+            return hits.ToArray();
         }
 
         /// <summary>Moves rigidbodies, then sends OnTriggerEnter / OnTriggerExit, or OnCollisionEnter, for
