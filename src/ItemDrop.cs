@@ -93,7 +93,7 @@ public class ItemDrop : MonoBehaviour
         GameObject coin = Instantiate(MoneyPrefab);
         // The int overload of Random.Range excludes the maximum: Low 1 and High 5 roll 1 to 4.
         // Equal bounds return Low.
-        coin.GetComponent<CoinPickup>().money = Random.Range((int)gameObject.GetComponent<Enemy>().goldRewardLow, (int)gameObject.GetComponent<Enemy>().goldRewardHigh);
+        coin.GetComponent<CoinPickup>().money = Random.Range(gameObject.GetComponent<Enemy>().goldRewardLow, gameObject.GetComponent<Enemy>().goldRewardHigh);
         up = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + .4f, gameObject.transform.position.z);
         coin.transform.position = up;
 

@@ -430,7 +430,7 @@ public class Player : MonoBehaviour
                     {
                         // The arrow is parented to the weapon model with gravity off so it follows
                         // the view until it is released.
-                        Proj = Instantiate(currentitem.CurrentProjectile, currentitem.ProjectileSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+                        Proj = Instantiate(currentitem.CurrentProjectile, currentitem.ProjectileSpawnPoint.transform.position, Quaternion.identity);
                         Proj.transform.parent = currentitem.WeaponModel.transform;
                         Proj.transform.rotation = cam.transform.rotation;
                         Proj.GetComponent<Rigidbody>().useGravity = false;

@@ -79,8 +79,7 @@ public class SlimeMovement : MonoBehaviour
             float angle = Vector3.Angle(transform.forward, enemypos);
             if (Mathf.Abs(angle) > 135 && Mathf.Abs(angle) < 225 )
             {
-                Vector3 move = transform.forward * 1f;
-                controller.Move(move * Slime.moveSpeed * Time.deltaTime);
+                controller.Move(transform.forward * Slime.moveSpeed * Time.deltaTime);
             }
             
         }

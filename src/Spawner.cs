@@ -36,7 +36,7 @@ public class Spawner : Enemy
             // Spawns 0.4 units above the spawner's own position, one every 7 seconds, with the
             // first spawn made at once on Start.
             Vector3 offset = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 0.4f, gameObject.transform.position.z);
-            GameObject blueSlime_Enemy = Instantiate(SpawnTarget, offset, Quaternion.identity) as GameObject;
+            Instantiate(SpawnTarget, offset, Quaternion.identity);
             yield return new WaitForSeconds(7f);
         }
     }
