@@ -49,21 +49,21 @@ public class BuildQuests : MonoBehaviour
         
         // Reselects the quest whose title was last shown, so the detail pane stays on it after
         // reopening.
-        foreach (GameObject q in currentQuests)
+        foreach (GameObject bar in currentQuests)
         {
-            if (q.GetComponent<QuestUIBar>().quest.title == Title.text)
+            if (bar.GetComponent<QuestUIBar>().quest.title == Title.text)
             {
-                q.GetComponent<QuestUIBar>().OnClick();
+                bar.GetComponent<QuestUIBar>().OnClick();
             }
         }
     }
 
     public void QuestUiClosed()
     {
-        foreach (GameObject q in currentQuests)
+        foreach (GameObject bar in currentQuests)
         {
             // Destroy is deferred to frame end, so clearing the list right away is fine.
-            Destroy(q);
+            Destroy(bar);
         }
         currentQuests.Clear();
     }

@@ -19,9 +19,9 @@ public class ItemDrop : MonoBehaviour
                     // material; other types have one renderer on the root.
                     if(gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().itemType == "Gloves"){
                         renderers = gameObject.GetComponent<generateItem>().TheItem.GetComponentsInChildren<Renderer>();
-                        foreach(Renderer item in renderers)
+                        foreach(Renderer rend in renderers)
                         {
-                            item.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().texture2;
+                            rend.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().texture2;
                         }
                     }
                     else{
@@ -32,9 +32,9 @@ public class ItemDrop : MonoBehaviour
                     if (gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().armorType == "Boots")
                     {
                         renderers = gameObject.GetComponent<generateItem>().TheItem.GetComponentsInChildren<Renderer>();
-                        foreach (Renderer item in renderers)
+                        foreach (Renderer rend in renderers)
                         {
-                            item.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().texture2;
+                            rend.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().texture2;
                         }
                     }
                     else{
@@ -47,9 +47,9 @@ public class ItemDrop : MonoBehaviour
                     // Gloves are multi-part here too.
                     if(gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().itemType == "Gloves"){
                         renderers = gameObject.GetComponent<generateItem>().TheItem.GetComponentsInChildren<Renderer>();
-                        foreach(Renderer item in renderers)
+                        foreach(Renderer rend in renderers)
                         {
-                            item.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().texture;
+                            rend.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Item>().texture;
                         }
                     }
                     else
@@ -59,9 +59,9 @@ public class ItemDrop : MonoBehaviour
                     // As are boots.
                     if(gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().armorType == "Boots"){
                         renderers = gameObject.GetComponent<generateItem>().TheItem.GetComponentsInChildren<Renderer>();
-                        foreach(Renderer item in renderers)
+                        foreach(Renderer rend in renderers)
                         {
-                            item.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().texture;
+                            rend.material = gameObject.GetComponent<generateItem>().TheItem.GetComponent<Armor>().texture;
                         }
                     }
                     else
@@ -73,9 +73,9 @@ public class ItemDrop : MonoBehaviour
             // tinting the single root renderer.
             if(renderers != null && renderers.Length != 0)
             {
-                foreach(Renderer item in renderers)
+                foreach(Renderer rend in renderers)
                 {
-                    item.material.color = gameObject.GetComponent<generateItem>().spawnColor;
+                    rend.material.color = gameObject.GetComponent<generateItem>().spawnColor;
                 }
             }
             else

@@ -275,7 +275,7 @@ public class Player : MonoBehaviour
 		{
 			Vector3 fwd = cam.transform.forward;
 			Vector3 origin = cam.transform.position;
-			RaycastHit[] hit = null;
+			RaycastHit[] hits = null;
 			
 			// While an attack is in progress, attackCurrentCooldown counts down. Hits land when it
 			// falls to HitTimeCD.
@@ -289,24 +289,24 @@ public class Player : MonoBehaviour
 					{
 						// Cleave is the sphere radius. A radius of 0 behaves as a ray and only the
 						// nearest result is used; SphereCastAll returns hits in no set order.
-						hit = Physics.SphereCastAll(origin, currentitem.cleave, fwd, currentitem.attackRange, lm, QueryTriggerInteraction.Ignore);
+						hits = Physics.SphereCastAll(origin, currentitem.cleave, fwd, currentitem.attackRange, lm, QueryTriggerInteraction.Ignore);
 						if (currentitem.cleave == 0)
 						{
-							System.Array.Sort(hit, (a, b) => a.distance.CompareTo(b.distance));
-							if (hit.Length >= 1 && hit[0].transform.tag == "Enemy")
+							System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+							if (hits.Length >= 1 && hits[0].transform.tag == "Enemy")
 							{
-								attack(hit[0].transform.gameObject, true);
+								attack(hits[0].transform.gameObject, true);
 							}
 						}
 						else
 						{
 							// With a nonzero cleave, every enemy the sphere sweeps through takes
 							// the hit.
-							foreach (RaycastHit hito in hit)
+							foreach (RaycastHit hit in hits)
 							{
-								if (hito.transform.tag == "Enemy")
+								if (hit.transform.tag == "Enemy")
 								{
-									attack(hito.transform.gameObject, true);
+									attack(hit.transform.gameObject, true);
 								}
 							}
 						}
@@ -330,22 +330,22 @@ public class Player : MonoBehaviour
 					attackCurrentCooldown -= Time.deltaTime;
 					if (attackCurrentCooldown <= HitTimeCD && hasAttacked == false)
 					{
-						hit = Physics.SphereCastAll(origin, currentitem.cleaveR, fwd, currentitem.attackRangeR, lm, QueryTriggerInteraction.Ignore);
+						hits = Physics.SphereCastAll(origin, currentitem.cleaveR, fwd, currentitem.attackRangeR, lm, QueryTriggerInteraction.Ignore);
 						if (currentitem.cleaveR == 0)
 						{
-							System.Array.Sort(hit, (a, b) => a.distance.CompareTo(b.distance));
-							if (hit.Length >= 1 && hit[0].transform.tag == "Enemy")
+							System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+							if (hits.Length >= 1 && hits[0].transform.tag == "Enemy")
 							{
-								attack(hit[0].transform.gameObject, false);
+								attack(hits[0].transform.gameObject, false);
 							}
 						}
 						else
 						{
-							foreach (RaycastHit hito in hit)
+							foreach (RaycastHit hit in hits)
 							{
-								if (hito.transform.tag == "Enemy")
+								if (hit.transform.tag == "Enemy")
 								{
-									attack(hito.transform.gameObject, false);
+									attack(hit.transform.gameObject, false);
 								}
 							}
 						}

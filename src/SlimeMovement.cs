@@ -72,11 +72,11 @@ public class SlimeMovement : MonoBehaviour
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * turnSpeed);
 
             //once the enemy is facing the player, move towards the player
-            Vector3 enemypos = transform.position - player.transform.position;
+            Vector3 playerToSlime = transform.position - player.transform.position;
             // The angle between forward and the player-to-slime direction is 180 when facing the
             // player. Vector3.Angle never exceeds 180, so this moves when within 45 degrees of
             // facing.
-            float angle = Vector3.Angle(transform.forward, enemypos);
+            float angle = Vector3.Angle(transform.forward, playerToSlime);
             if (Mathf.Abs(angle) > 135 && Mathf.Abs(angle) < 225 )
             {
                 controller.Move(transform.forward * Slime.moveSpeed * Time.deltaTime);

@@ -35,8 +35,8 @@ public class Spawner : Enemy
 
             // Spawns 0.4 units above the spawner's own position, one every 7 seconds, with the
             // first spawn made at once on Start.
-            Vector3 offset = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 0.4f, gameObject.transform.position.z);
-            Instantiate(SpawnTarget, offset, Quaternion.identity);
+            Vector3 spawnPosition = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 0.4f, gameObject.transform.position.z);
+            Instantiate(SpawnTarget, spawnPosition, Quaternion.identity);
             yield return new WaitForSeconds(7f);
         }
     }

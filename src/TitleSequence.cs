@@ -7,7 +7,7 @@ public class TitleSequence : MonoBehaviour
     public Animator butt2;
     public Animator butt3;
     bool buttonTimer;
-    float buttonTimer2 = 0.5f;
+    float buttonDelay = 0.5f;
     private void Start()
     {
         title.SetTrigger("Go");
@@ -20,7 +20,7 @@ public class TitleSequence : MonoBehaviour
     {
         if (buttonTimer)
         {
-            if (buttonTimer2 <= 0)
+            if (buttonDelay <= 0)
             {
                 // Once the delay has run out, the triggers are set once and the timer stops.
                 butt1.SetTrigger("Go");
@@ -30,7 +30,7 @@ public class TitleSequence : MonoBehaviour
             }
             else
             {
-                buttonTimer2 -= Time.deltaTime;
+                buttonDelay -= Time.deltaTime;
             }
         }
     }
