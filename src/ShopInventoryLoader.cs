@@ -18,7 +18,7 @@ public class ShopInventoryLoader : MonoBehaviour
     public GameObject costText;
     public Image reroller;
 
-    private bool tab;
+    private bool closedByKey;
 
     private void Update()
     {
@@ -26,13 +26,13 @@ public class ShopInventoryLoader : MonoBehaviour
         // tab and t close the shop through the branch that skips to the last dialogue line.
         if (Input.GetKeyDown("tab"))
         {
-            tab = true;
+            closedByKey = true;
             CloseTheWindow();
         }
 
         if (Input.GetKeyDown("t"))
         {
-            tab = true;
+            closedByKey = true;
             CloseTheWindow();
         }
 
@@ -298,14 +298,14 @@ public class ShopInventoryLoader : MonoBehaviour
     public void CloseTheWindow()
     {
         UnTransferLite();
-        if (!tab)
+        if (!closedByKey)
         {
             gameObject.SetActive(false);
             // The double toggle forces the menu state closed and the cursor locked.
             GameObject.Find("Grog").GetComponent<Player>().menuOpen();
             GameObject.Find("Grog").GetComponent<Player>().menuOpen();
             // Index is set before NextLine. The normal close advances to the last line, and the
-            // tab branch uses Length - 1, past the second-to-last line.
+            // key branch uses Length - 1, past the second-to-last line.
             currentDialogue.index = currentDialogue.lines.Length - 2;
             sk = null;
             currentDialogue.NextLine();
@@ -318,7 +318,7 @@ public class ShopInventoryLoader : MonoBehaviour
             currentDialogue.index = currentDialogue.lines.Length - 1;
             sk = null;
             currentDialogue.NextLine();
-            tab = false;
+            closedByKey = false;
         }
     }
 }
