@@ -14,7 +14,7 @@ public class QuestUIBar : MonoBehaviour
     {
         title.text = quest.title;
         description.text = quest.description;
-        // Reached counts overshooting too, as IsReached does.
+        // Overshooting the goal counts as reached too.
         if (quest.goal.IsReached())
         {
             ToDo.text = "Speak to " + quest.questGiver + " to claim your reward.";
