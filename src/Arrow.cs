@@ -36,6 +36,8 @@ public class Arrow : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
+        // A held arrow is still disabled; it ignores what it touches until released.
+        if (!enabled) return;
         if(collision.gameObject.tag == "Enemy")
         {
             collision.gameObject.GetComponentInParent<Enemy>().currentHealth -= damage;

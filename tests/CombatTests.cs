@@ -131,6 +131,10 @@ public class CombatTests : GameTest
         Run("wait 0.5");
         Assert.Equal(6, slime.currentHealth);
         Assert.True(arrow == null);
+
+        // The slime comes back into the next held arrow, which touches nothing until it is fired.
+        Run("look 0 -30", "hold 0 1.5", "wait 0.2");
+        Assert.Equal(2, slime.currentHealth);
     }
 
     [Fact]
@@ -152,6 +156,10 @@ public class CombatTests : GameTest
         Engine.mouse[0] = false;
         Run("wait 5");
         Assert.True(arrow == null);
+
+        // A short shot looking down meets the ground on the frame it is fired, after its Start.
+        Run("look 0 -30", "hold 0 0.3", "wait 0.2", "look 0 30");
+        Assert.True(GameObject.Find("Arrow(Clone)").GetComponent<Rigidbody>().isKinematic);
 
         // Scrolling to a melee weapon straight after a shot swings nothing until clicked.
         Slime slime = Get<Slime>("Slime");

@@ -122,17 +122,22 @@ namespace UnityEngine
             c.resumeAt = now + (c.routine.Current is WaitForSeconds w ? w.seconds : 0);
         }
 
-        /// <summary>One frame: Start, Update, coroutines, physics, animation events, destroys, scene load.</summary>
-        public static void Step()
+        static void StartNew()
         {
-            frame++;
-            List<Component> snapshot = components.ToList();
-            foreach (Component c in snapshot)
+            foreach (Component c in components.ToList())
                 if (c is MonoBehaviour b && !b.started && Runs(b))
                 {
                     b.started = true;
                     Send(b, "Start");
                 }
+        }
+
+        /// <summary>One frame: Start, Update, coroutines, physics, animation events, destroys, scene load.</summary>
+        public static void Step()
+        {
+            frame++;
+            List<Component> snapshot = components.ToList();
+            StartNew();
             foreach (Component c in snapshot)
                 if (c is MonoBehaviour b && b.started && Runs(b)) Send(b, "Update");
 
@@ -144,6 +149,8 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(c => c.done);
 
+            // A behaviour enabled or made during this frame starts before its first physics step.
+            StartNew();
             Physics.Step();
 
             foreach (Animator a in components.OfType<Animator>().ToList())
