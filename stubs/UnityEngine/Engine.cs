@@ -122,9 +122,9 @@ namespace UnityEngine
             c.resumeAt = now + (c.routine.Current is WaitForSeconds w ? w.seconds : 0);
         }
 
-        static void StartNew()
+        static void StartNew(List<Component> list)
         {
-            foreach (Component c in components.ToList())
+            foreach (Component c in list)
                 if (c is MonoBehaviour b && !b.started && Runs(b))
                 {
                     b.started = true;
@@ -137,7 +137,7 @@ namespace UnityEngine
         {
             frame++;
             List<Component> snapshot = components.ToList();
-            StartNew();
+            StartNew(snapshot);
             foreach (Component c in snapshot)
                 if (c is MonoBehaviour b && b.started && Runs(b)) Send(b, "Update");
 
@@ -150,7 +150,7 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
 
             // A behaviour enabled or made during this frame starts before its first physics step.
-            StartNew();
+            StartNew(components.ToList());
             Physics.Step();
 
             foreach (Animator a in components.OfType<Animator>().ToList())
